@@ -265,6 +265,7 @@ namespace ScriptHost
 
         private void Log(string? message)
         {
+            this.log?.Invoke(message ?? string.Empty);
         }
 
         private string? ReadResponseLine()
