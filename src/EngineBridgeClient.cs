@@ -153,6 +153,9 @@ namespace ScriptHost
                 return;
             }
 
+            // An engine that has exited still holds its handle and pipes until they are released.
+            this.Stop();
+
             if (string.IsNullOrWhiteSpace(enginePath) || !File.Exists(enginePath))
             {
                 throw new Exception(StringTable.GetString242() + (enginePath ?? StringTable.GetString234()));

@@ -95,5 +95,14 @@ public class ScriptProcessTests
 
         using ScriptProcess exiting = new ScriptProcess(WriteShellScript("exit 3"), false, null);
         Assert.EndsWith("3", Run(exiting, "").Message);
+
+        // Each restart must release the exited engine's pipes rather than leave them open.
+        int openFiles = Directory.GetFiles("/proc/self/fd").Length;
+        for (int i = 0; i < 5; i++)
+        {
+            Run(exiting, "");
+        }
+
+        Assert.True(Directory.GetFiles("/proc/self/fd").Length < openFiles + 5);
     }
 }
