@@ -16,8 +16,7 @@ namespace ScriptHost
             {
                 if (resourceMan == null)
                 {
-                    System.Resources.ResourceManager manager = new System.Resources.ResourceManager("belberex.Logic.Scripting.Resources", typeof(StringResources).Assembly);
-                    resourceMan = manager;
+                    resourceMan = new System.Resources.ResourceManager("belberex.Logic.Scripting.Resources", typeof(StringResources).Assembly);
                 }
                 return resourceMan;
             }
